@@ -101,7 +101,7 @@ public static class Game
         one.boton_Horizontal = "Horizontal1";
         one.boton_Vertical = "Vertical1";
         one.barraVida1 = Bar("barraVida1");
-        one.puntuaje = Score("Player 1: 0");
+        one.puntuaje = Score("puntuaje1", "Player 1: 0");
         one.polloVictoria = winner1;
         one.polloVictoria2 = winner2;
         one.botonCreditos = Off(new GameObject("botonCreditos")).AddComponent<Button>();
@@ -111,7 +111,7 @@ public static class Game
         two.boton_Horizontal = "Horizontal2";
         two.boton_Vertical = "Vertical2";
         two.barraVida2 = Bar("barraVida2");
-        two.puntuaje = Score("Player 2: 0");
+        two.puntuaje = Score("puntuaje2", "Player 2: 0");
         two.polloVictoria = winner1;
         two.polloVictoria2 = winner2;
     }
@@ -142,9 +142,9 @@ public static class Game
         return bar;
     }
 
-    static Text Score(string text)
+    static Text Score(string name, string text)
     {
-        Text score = new GameObject("puntuaje").AddComponent<Text>();
+        Text score = new GameObject(name).AddComponent<Text>();
         score.text = text;
         return score;
     }
