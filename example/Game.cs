@@ -48,17 +48,17 @@ public static class Game
         }
     }
 
-    /// <summary>The first channel of a WAV file.</summary>
+    /// <summary>A WAV file as a clip; BeatDetection listens to its first channel.</summary>
     static AudioClip ReadWav(string path)
     {
         using WaveFileReader reader = new WaveFileReader(path);
-        List<float> samples = new List<float>();
-        for (float[] frame; (frame = reader.ReadNextSampleFrame()) != null;)
+        ISampleProvider provider = reader.ToSampleProvider();
+        float[] samples = new float[reader.SampleCount * reader.WaveFormat.Channels];
+        for (int done = 0, read; done < samples.Length && (read = provider.Read(samples.AsSpan(done))) > 0; done += read)
         {
-            samples.Add(frame[0]);
         }
-        AudioClip clip = AudioClip.Create(path, samples.Count, 1, reader.WaveFormat.SampleRate, false);
-        clip.SetData(samples.ToArray(), 0);
+        AudioClip clip = AudioClip.Create(path, (int)reader.SampleCount, reader.WaveFormat.Channels, reader.WaveFormat.SampleRate, false);
+        clip.SetData(samples, 0);
         return clip;
     }
 
