@@ -84,9 +84,10 @@ public static class Game
             return;
         }
         GameObject sound = new GameObject("musica");
-        sound.AddComponent<AudioSource>().clip = music;
+        AudioSource source = sound.AddComponent<AudioSource>();
+        source.clip = music;
         sound.AddComponent<BeatDetection>();
-        sound.GetComponent<AudioSource>().Play();
+        source.Play();
         new GameObject("captura").AddComponent<CapturaSonidoMusica>().AudioBeat = sound;
         for (int i = 1; i <= 6; i++)
         {

@@ -40,8 +40,8 @@ namespace UnityEngine
     public class AudioClip
     {
         float[] data;
+        int channels;
 
-        public int channels { get; private set; }
         public int frequency { get; private set; }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
