@@ -231,7 +231,7 @@ public class controles : MonoBehaviour {
 
         // Translate works in local space. flipX only mirrors the sprite, so it does not reverse
         // this movement.
-        vectormov = new Vector3(velocidadProta, velocidadVProta, 0);
+        vectormov = new Vector2(velocidadProta, velocidadVProta);
         transform.Translate(vectormov);
 
         //Si el personaje quiere ir a la derecha se gira
@@ -256,7 +256,7 @@ public class controles : MonoBehaviour {
     int compruebaPlayer2()
     {
 
-        vidaPlayer2 = (GameObject.Find("pajaropapel2").GetComponent<controles2>().vida);
+        vidaPlayer2 = GameObject.Find("pajaropapel2").GetComponent<controles2>().vida;
         if (vidaPlayer2 == 0.0f)
         {
             return 1;
@@ -281,7 +281,7 @@ public class controles : MonoBehaviour {
         {
             if (compruebaPlayer2() == 1)
             {
-                float puntosPlayer2 = (GameObject.Find("pajaropapel2").GetComponent<controles2>().puntosPlayer2);
+                float puntosPlayer2 = GameObject.Find("pajaropapel2").GetComponent<controles2>().puntosPlayer2;
                 if (puntosPlayer1 >= puntosPlayer2)
                 {
                     polloVictoria.SetActive(true);
