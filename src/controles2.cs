@@ -156,8 +156,8 @@ public class controles2 : MonoBehaviour {
 
 
         // Nine branches cover every sign combination of horizontal and vertical speed. Vertical
-        // movement picks "subir" or "bajar", otherwise "vuela". Particles play whenever the bird
-        // moves horizontally and stop only when it is fully still.
+        // movement picks "subir" or "bajar", otherwise "vuela". Particles play while moving right,
+        // or left without vertical input, and stop only when the bird is fully still.
         if (velocidadProta > 0f && velocidadVProta == 0f)
         {
             GetComponent<Animator>().SetBool("vuela", true);
@@ -292,12 +292,11 @@ public class controles2 : MonoBehaviour {
         }
         else
         {
-            // Runs every frame once this bird is dead; the winner object is set active repeatedly
-            // until player 1 is also dead.
+            // Runs every frame once this bird is dead; once player 1 is also dead, the winner
+            // object is set active again on every frame.
             if(compruebaPlayer1() == 1)
             {
-                float puntosPlayer1;
-                puntosPlayer1 = GameObject.Find("pajaropapel1").GetComponent<controles>().puntosPlayer1;
+                float puntosPlayer1 = GameObject.Find("pajaropapel1").GetComponent<controles>().puntosPlayer1;
                 // A tie in score goes to player 2.
                 if(puntosPlayer2 >= puntosPlayer1)
                 {
