@@ -29,6 +29,17 @@ public class MatchTests
         }
     }
 
+    /// <summary>Flies the birds on those axes until one of them has caught the fish at (0, 0), a second at most.</summary>
+    static Transform ChaseFish(float h1, float h2)
+    {
+        Transform fish = GameObject.Find("pescado_0").transform;
+        for (int frame = 0; frame < 60 && fish.position.x == 0; frame++)
+        {
+            Game.Play(1, h1, 0, h2, 0);
+        }
+        return fish;
+    }
+
     [Fact]
     public void BirdsFlyOnTheirAxesAndStopOneStepPastTheEdges()
     {
@@ -108,11 +119,7 @@ public class MatchTests
     public void CatchingTheFishScoresTenAndPutsItAgain(int player, float h1, float h2)
     {
         Silence();
-        Transform fish = GameObject.Find("pescado_0").transform;
-        for (int frame = 0; frame < 60 && fish.position.x == 0; frame++)
-        {
-            Game.Play(1, h1, 0, h2, 0);
-        }
+        Transform fish = ChaseFish(h1, h2);
         Assert.Equal($"Player {player}: 10", GameObject.Find("puntuaje" + player).GetComponent<Text>().text);
         Assert.NotEqual(0, fish.position.x);
         Assert.InRange(fish.position.x, -8.25f, 8.25f);
@@ -128,11 +135,7 @@ public class MatchTests
         Assert.Null(GameObject.Find("polloVictoria2"));
         Assert.Null(GameObject.Find("botonCreditos"));
 
-        Transform fish = GameObject.Find("pescado_0").transform;
-        for (int frame = 0; frame < 60 && fish.position.x == 0; frame++)
-        {
-            Game.Play(1, 0, 0, -1, 0);
-        }
+        ChaseFish(0, -1);
         Game.Play(15, 0, 0, -1, 0);
         HitPenguins(10, 0, 1);
         Assert.Null(GameObject.Find("polloVictoria"));
